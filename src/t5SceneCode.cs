@@ -1,0 +1,275 @@
+/*
+ * Runs a timed four-option test: each item shows pubvar.xtarget from mydic.chnword and plays the
+ * options' clips, named by mydic.fn, one after another while highlighting the matching button.
+ * Start clears this test's tallies and asks xxx.GenItems for the first item. X5test records that
+ * item into pubvar.mypick and starts playback, and modifyoxs scores an answer, then loads the next
+ * item or ends the test. Update ends the test on timeout, and pubvar.xEnd, once true, blocks
+ * further answers and a second end.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class t5SceneCode : MonoBehaviour
+{
+	private HHFtimer myTimer = new HHFtimer();
+	int testnum=5;
+	public Texture2D specIcon, p2Texture, t3Icon,btn2Texture;
+	public GUISkin testGUIskin;
+	GUIStyle guiStyle = new GUIStyle();
+	GUIStyle guiStyle2 = new GUIStyle();
+	private pubvar xxx= new pubvar();
+	public string stringOfKeyin;
+	/// <summary>
+	/// Offset of this test's rows in the pubvar.mypick arrays, read once when the component is
+	/// created; with mypicknum 3 it is 4*(3-1)=8, so item 0 goes to slot 8.
+	/// </summary>
+	int xitembase=4*(pubvar.mypicknum-1);
+	public Texture2D btnTexture;
+	private string xy1,xy2;
+	/// <summary>
+	/// xtmp is the idle background of the option buttons and ytmp the highlighted one; playback and
+	/// repainting swap these into custom styles 2 to 5.
+	/// </summary>
+	private Texture2D xtmp,ytmp;
+	void Start () 
+	{
+		pubvar.myScreenW=Screen.width;
+		xxx.AdjScale();
+		if (pubvar.xmode==2) {pubvar.PreventRemoteControl();}
+		pubvar.xitem=0;
+		// Rows 0 and 1 count right and wrong answers for this test; here only modifyoxs increments
+		// them.
+		pubvar.oxs[0,testnum]=0;
+		pubvar.oxs[1,testnum]=0;
+		pubvar.oxs[2,testnum]=0;
+		
+		pubvar.xEnd=false;
+		xtmp=testGUIskin.customStyles[2].normal.background; //save button skin to assign back after press
+		ytmp=pubvar.aa6; //pressed button
+		if (xxx.GenItems(false,testnum)==true) {X5test();} //generate first problem and start test
+		pubvar.timeRemaining=pubvar.timeLimit[testnum];
+		pubvar.MyMsgBox=true;
+	}
+
+	/// <summary>
+	/// Cancels every quit request, so the application keeps running while this scene is open.
+	/// </summary>
+	void OnApplicationQuit()
+	{
+		Application.CancelQuit();
+	}
+	
+	void Update () 
+	{
+		// Checking xEnd first keeps EndofTestX from running again on later frames once the test
+		// has ended.
+		if (!pubvar.xEnd && myTimer.TestXOver())
+		{
+			pubvar.xEnd=true;
+			xxx.EndofTestX(testnum);
+		}
+	}
+	void Awake()
+	{
+		
+	}
+
+	
+	void OnGUI()
+	{
+		GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
+		GUI.skin=testGUIskin;
+		GUI.DrawTexture(new Rect(pubvar.deltaW,0,pubvar.baseW,pubvar.baseH),p2Texture);
+		GUI.DrawTexture(new Rect(pubvar.deltaW+910,70,60,60),specIcon);			guiStyle.richText=true;
+		guiStyle.alignment = TextAnchor.UpperCenter;
+		guiStyle.fontSize=24;
+		guiStyle.normal.textColor= pubvar.myBlue;
+		GUI.Label(new Rect(pubvar.deltaW+250,55,600,40),pubvar.myTitle+pubvar.StrTable[57],guiStyle);
+		GUI.DrawTexture(new Rect(pubvar.deltaW+300,105,40,40),t3Icon);
+		guiStyle.fontSize=36;
+		guiStyle.alignment = TextAnchor.MiddleLeft;
+		GUI.Label(new Rect(pubvar.deltaW+350,105,550,40),pubvar.testTitles[testnum],guiStyle);
+		Event e = Event.current;
+		guiStyle.alignment=TextAnchor.UpperLeft;
+		
+		guiStyle.normal.textColor= pubvar.mycolor2;
+		GUI.Label(new Rect(pubvar.deltaW+40,160,pubvar.baseW-200,36),"Question:",guiStyle);
+		guiStyle.normal.textColor=pubvar.mycolor6;
+		guiStyle.fontSize=32;
+		GUI.Label(new Rect(pubvar.deltaW+40,202,pubvar.baseW-200,100),pubvar.xtarget,guiStyle);
+		
+		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40),btn2Texture,testGUIskin.customStyles[1]))
+		{
+			xxx.ResetAllmyWin(0);
+		}
+		
+		int buttonW=100;
+		GUI.Label(new Rect(pubvar.deltaW+35,300,65,40),"1.",guiStyle);
+		if(GUI.Button(new Rect(pubvar.deltaW+80,300,buttonW,50),btnTexture,testGUIskin.customStyles[2]))
+		{
+			StartCoroutine(PlaySingleSound(1));
+		}
+		// A click, or a KeyDown event for Alpha1 or raw key code 257, answers option 1; the other
+		// three options follow the same pattern.
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,300,buttonW,50),"1",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha1||(int)e.keyCode==257)) 
+		{
+			if (pubvar.xEnd==false){modifyoxs(testnum,1,pubvar.xoopt1);}
+		}
+		
+		GUI.Label(new Rect(pubvar.deltaW+35,360,65,40),"2.",guiStyle);
+		if(GUI.Button(new Rect(pubvar.deltaW+80,360,buttonW,50),btnTexture,testGUIskin.customStyles[3]))
+		{
+			StartCoroutine(PlaySingleSound(2));	
+		}
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,360,buttonW,50),"2",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha2||(int)e.keyCode==258)) 
+		{
+			if (pubvar.xEnd==false){modifyoxs(testnum,2,pubvar.xoopt2);}
+		}
+		GUI.Label(new Rect(pubvar.deltaW+35,420,65,40),"3.",guiStyle);
+		if(GUI.Button(new Rect(pubvar.deltaW+80,420,buttonW,50),btnTexture,testGUIskin.customStyles[4]))
+		{
+			StartCoroutine(PlaySingleSound(3));	
+		}
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,420,buttonW,50),"3",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha3||(int)e.keyCode==259)) 
+		{
+			if (pubvar.xEnd==false){modifyoxs(testnum,3,pubvar.xoopt3);}
+		}
+		GUI.Label(new Rect(pubvar.deltaW+35,480,65,40),"4.",guiStyle);
+		if(GUI.Button(new Rect(pubvar.deltaW+80,480,buttonW,50),btnTexture,testGUIskin.customStyles[5]))
+		{
+			StartCoroutine(PlaySingleSound(4));	
+		}
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,480,buttonW,50),"4",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha4||(int)e.keyCode==260)) 
+		{
+			if (pubvar.xEnd==false){modifyoxs(testnum,4,pubvar.xoopt4);}
+		}
+		guiStyle.fontSize=32;
+		GUI.Label(new Rect(pubvar.deltaW+730,160,250,32),pubvar.StrTable[1]+myTimer.timeStr(pubvar.timeRemaining),guiStyle); //計時
+		xxx.showRightWrong(600, 500, testnum, guiStyle);
+		//**************** Lower buttons *********************
+		guiStyle2=GUI.skin.GetStyle("button");
+		guiStyle2.fontSize=32;
+		xy2=xxx.CngBtnTxt(testnum);
+		if(GUI.Button(new Rect(pubvar.deltaW+208,625,200,50), xy2, guiStyle2))
+		{
+			rePaintBtn();
+			if (pubvar.xEnd==false && pubvar.MyYNdiag==false){pubvar.MyYNdiag=true;}
+			xxx.JmpNxtTstScn(testnum,guiStyle2);
+		}
+		if (pubvar.xEnd==false && pubvar.MyYNdiag==true)
+		{
+			pubvar.myMsg=pubvar.StrTable[155]; //155=Exit test? (SPACEBAR=Y)
+			xxx.myDrawYNWin();
+		}
+		if(pubvar.MyYesBtn==true){xxx.JmpNxtTstScn(testnum,guiStyle2);}  //continue to next test if YES button is clicked
+		
+		pubvar.LowTitle2(guiStyle);
+	}
+	/// <summary>
+	/// Reads pubvar.myoptions, where entry 0 is the target's dictionary index, entries 1 to 4 are
+	/// the options' indices and entry 5 is stored in tx.
+	/// </summary>
+	void X5test()
+	{
+		pubvar.xtarget=pubvar.mydic.chnword[pubvar.myoptions[0]];
+		pubvar.xoopt1=pubvar.mydic.fn[pubvar.myoptions[1]];
+		pubvar.xoopt2=pubvar.mydic.fn[pubvar.myoptions[2]];
+		pubvar.xoopt3=pubvar.mydic.fn[pubvar.myoptions[3]];
+		pubvar.xoopt4=pubvar.mydic.fn[pubvar.myoptions[4]];
+
+		int mx=pubvar.xitem+xitembase;
+	    pubvar.mypick.tx[mx]=pubvar.myoptions[5];
+		pubvar.mypick.pwid[mx]=pubvar.myoptions[0];
+		pubvar.mypick.myopt1num[mx]=pubvar.myoptions[1];
+		pubvar.mypick.myopt1[mx]=pubvar.xoopt1;
+		pubvar.mypick.myopt2num[mx]=pubvar.myoptions[2];
+		pubvar.mypick.myopt2[mx]=pubvar.xoopt2;
+		pubvar.mypick.myopt3num[mx]=pubvar.myoptions[3];
+		pubvar.mypick.myopt3[mx]=pubvar.xoopt3;
+		pubvar.mypick.myopt4num[mx]=pubvar.myoptions[4];
+		pubvar.mypick.myopt4[mx]=pubvar.xoopt4;
+		
+		//need to close the YN win when generating new problem
+		xxx.myCloseWin();
+
+		StartCoroutine(Play4Sound());
+	}
+	void modifyoxs(int tt,int x1,string y1)
+	{
+		int mx=pubvar.xitem+xitembase;
+		StopAllCoroutines();
+		rePaintBtn(); //clear option buttons' highlight after answer
+		// An answer is right when the chosen option has the same index as the target; with
+		// myoptions {12, 7, 12, 30, 4}, pressing 2 compares 12 with 12 and adds one to oxs[0,tt].
+		if (pubvar.myoptions[0]==pubvar.myoptions[x1])
+		{
+			pubvar.oxs[0,tt]=pubvar.oxs[0,tt]+1;
+			pubvar.mypick.rightwrong[mx]=true;
+		}else{
+			pubvar.oxs[1,tt]=pubvar.oxs[1,tt]+1;
+			pubvar.mypick.rightwrong[mx]=false;
+		}
+		pubvar.mypick.youranswer[mx]=x1.ToString();
+		// mx was computed before GenItems runs, so the record above belongs to the item just
+		// answered.
+		if (xxx.GenItems(false,testnum)==true) {X5test();} else {pubvar.xEnd=true;xxx.EndofTestX(tt);}
+	}
+	/// <summary>
+	/// Plays the four option clips in order on a newly added AudioSource, highlighting each
+	/// option's button while its clip plays and waiting for the clip's length before moving on.
+	/// </summary>
+	IEnumerator Play4Sound()
+	{
+		AudioSource yaudio=GetComponent<AudioSource>();
+		yaudio=(AudioSource)gameObject.AddComponent <AudioSource>();
+		int i=1;
+		while(i<=4) 
+		{
+			string soundFile=pubvar.mydic.fn[pubvar.myoptions[i]];
+			yaudio.clip=(AudioClip)Resources.Load("voices/"+soundFile);
+			yaudio.Play();
+			// Styles 2 to 5 belong to options 1 to 4, so at i=3 style 3 returns to idle and style
+			// 4 is highlighted.
+			switch (i)
+			{
+			case 1:
+				testGUIskin.customStyles[2].normal.background=ytmp;
+				break;
+			case 2:
+				testGUIskin.customStyles[2].normal.background=xtmp;
+				testGUIskin.customStyles[3].normal.background=ytmp;
+				break;
+			case 3:
+				testGUIskin.customStyles[3].normal.background=xtmp;
+				testGUIskin.customStyles[4].normal.background=ytmp;
+				break;
+			case 4:
+				testGUIskin.customStyles[4].normal.background=xtmp;
+				testGUIskin.customStyles[5].normal.background=ytmp;
+				break;
+			}
+			yield return new WaitForSeconds(yaudio.clip.length);
+			i++;
+		}
+		testGUIskin.customStyles[5].normal.background=xtmp;
+		Destroy(yaudio);
+	}
+	/// <summary>
+	/// Uses its own added AudioSource, so a single clip can overlap Play4Sound; that source is
+	/// removed after the clip length.
+	/// </summary>
+	IEnumerator PlaySingleSound(int whx)
+	{
+		AudioSource yaudio=GetComponent<AudioSource>();
+		yaudio=(AudioSource)gameObject.AddComponent <AudioSource>();
+		string soundFile=pubvar.mydic.fn[pubvar.myoptions[whx]];
+		yaudio.clip=(AudioClip)Resources.Load("voices/"+soundFile);
+		yaudio.Play();
+		yield return new WaitForSeconds(yaudio.clip.length);
+		Destroy(yaudio);
+	}	
+	void rePaintBtn()
+	{
+		for (int i=2;i<=5;i++)	{testGUIskin.customStyles[i].normal.background=xtmp;}
+	}
+}
