@@ -72,9 +72,8 @@ public class anaT2Code : MonoBehaviour {
 			
 		} else {
 			toggleErrOnly = true;
-			if (pubvar.xitem < pubvar.numWdLearn)
-				X2test();
 		}
+		X2test();
 		
 
 	}

@@ -71,9 +71,8 @@ public class anaT3Code : MonoBehaviour {
 
 		} else {
 			toggleErrOnly = true;
-			if (pubvar.xitem < pubvar.numWdLearn)
-				X3test();
 		}
+		X3test();
 
 	}
 	

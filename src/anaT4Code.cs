@@ -49,8 +49,8 @@ public class anaT4Code : MonoBehaviour {
 		}
 		else {
 			toggleErrOnly = true;
-			if (pubvar.xitem <pubvar.numWdLearn){X4test();}
 		}
+		X4test();
 	}
 	
 	void OnApplicationQuit (){  		// 종료시 Alert 방지  CancelQuit from editor

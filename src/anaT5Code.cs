@@ -46,8 +46,8 @@ public class anaT5Code : MonoBehaviour {
 		}
 		else {
 			toggleErrOnly = true;
-			if (pubvar.xitem <pubvar.numWdLearn){X5test();}
 		}
+		X5test();
 	}
 
 	void OnApplicationQuit (){  		// 종료시 Alert 방지  CancelQuit from editor

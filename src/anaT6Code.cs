@@ -46,8 +46,8 @@ public class anaT6Code : MonoBehaviour {
 		}
 		else {
 			toggleErrOnly = true;
-			if (pubvar.xitem <pubvar.numWdLearn){X6test();}
 		}
+		X6test();
 	}
 
 	void OnApplicationQuit (){  		// 종료시 Alert 방지  CancelQuit from editor
