@@ -75,9 +75,6 @@ namespace UnityEngine
 			foreach (GUIStyle s in new[] { button, label, toggle })
 				if (s.name == styleName)
 					return s;
-			foreach (GUIStyle s in customStyles)
-				if (s.name == styleName)
-					return s;
 			return null;
 		}
 	}

@@ -50,7 +50,6 @@ namespace UnityPlayer
 				Script.StopAllCoroutines();
 			Script = null;
 			Scene = scene;
-			Log.Add("loaded " + scene);
 			try
 			{
 				Type type = FindScript(scene + "Code");
@@ -62,6 +61,7 @@ namespace UnityPlayer
 					if (f.FieldType == typeof(Texture2D))
 						f.SetValue(Script, new Texture2D(1, 1) { name = f.Name });
 				}
+				Log.Add("loaded " + scene);
 			}
 			catch (Exception e)
 			{
@@ -151,12 +151,9 @@ namespace UnityPlayer
 			}
 		}
 
-		/// <summary>The scripts' class, from the loaded assemblies or the scripts' own assembly.</summary>
+		/// <summary>The script's class, from the scripts' assembly.</summary>
 		static Type FindScript(string name)
 		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				if (a.GetType(name) != null)
-					return a.GetType(name);
 			Type type = Assembly.Load("Assembly-CSharp").GetType(name);
 			if (type == null)
 				throw new ArgumentException("no scene " + name);

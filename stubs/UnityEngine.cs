@@ -16,15 +16,11 @@ namespace UnityEngine
 	{
 		public string name { get; set; }
 
-		/// <summary>Removes a component from its GameObject; a removed script runs no more coroutines.</summary>
+		/// <summary>Removes a component from its GameObject.</summary>
 		public static void Destroy(Object obj)
 		{
-			Component c = obj as Component;
-			if (c != null && c.gameObject != null)
-				c.gameObject.components.Remove(c);
-			MonoBehaviour mb = obj as MonoBehaviour;
-			if (mb != null)
-				mb.StopAllCoroutines();
+			Component c = (Component)obj;
+			c.gameObject.components.Remove(c);
 		}
 	}
 
@@ -245,14 +241,13 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
+		public float r, g, b;
 
 		public Color(float r, float g, float b)
 		{
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			a = 1;
 		}
 	}
 
