@@ -241,8 +241,10 @@ public class t3SceneCode : MonoBehaviour {
 	void modifyoxs(int tt, int x1, string y1){	
 		int a = pubvar.xitem+ xitembase;
 		
-		// Ends the current item's recording coroutine before the next item starts its own.
+		// Ends the current item's recording coroutine and removes its AudioSource before the next
+		// item starts its own.
 		StopAllCoroutines();
+		foreach (AudioSource s in GetComponents<AudioSource>()) Destroy(s);
 		
 		// Scoring compares dictionary indices, not shown text. A pick is right when its slot holds
 		// myoptions[0].

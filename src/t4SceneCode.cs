@@ -299,6 +299,7 @@ public class t4SceneCode : MonoBehaviour {
 		int a = pubvar.xitem + xitembase;
 				
 		StopAllCoroutines();
+		foreach (AudioSource s in GetComponents<AudioSource>()) Destroy(s);
 		
 		// A pick is right when its slot's index equals myoptions[0], the slot that shows the true
 		// spelling.

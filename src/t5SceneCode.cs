@@ -198,6 +198,7 @@ public class t5SceneCode : MonoBehaviour
 	{
 		int mx=pubvar.xitem+xitembase;
 		StopAllCoroutines();
+		foreach(AudioSource s in GetComponents<AudioSource>()) Destroy(s);
 		rePaintBtn(); //clear option buttons' highlight after answer
 		// An answer is right when the chosen option has the same index as the target; with
 		// myoptions {12, 7, 12, 30, 4}, pressing 2 compares 12 with 12 and adds one to oxs[0,tt].

@@ -199,6 +199,7 @@ public class t6SceneCode : MonoBehaviour
 	{
 		int mx=pubvar.xitem+xitembase;
 		StopAllCoroutines();
+		foreach(AudioSource s in GetComponents<AudioSource>()) Destroy(s);
 		rePaintBtn(); //clear option buttons' highlight after answer
 		// Right means the chosen entry equals entry 0; with myoptions {8, 3, 15, 8, 21}, pressing
 		// 3 compares 8 with 8 and increments oxs[0,tt].

@@ -7,6 +7,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityPlayer;
 
@@ -31,6 +32,11 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
+		}
+
+		public T[] GetComponents<T>() where T : Component
+		{
+			return gameObject.components.OfType<T>().ToArray();
 		}
 	}
 

@@ -131,6 +131,21 @@ public class TestSceneTests
 		NoExceptions();
 	}
 
+	[Theory]
+	[InlineData(3)]
+	[InlineData(4)]
+	[InlineData(5)]
+	[InlineData(6)]
+	public void AnswerWhileAClipPlays_StopsItsSourceAndLeavesOnlyTheNextItems(int n)
+	{
+		Load("t" + n + "Scene");
+		if (n >= 5)
+			Player.Click(6);
+		AnswerRight();
+		Assert.Single(Player.Script.GetComponents<AudioSource>());
+		NoExceptions();
+	}
+
 	[Fact]
 	public void TimeOut_EndsTheTestAndCountsTheItemsLeft()
 	{
