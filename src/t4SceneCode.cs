@@ -149,7 +149,7 @@ public class t4SceneCode : MonoBehaviour {
 		Event e = Event.current;
 		// Click Square button to play question. 
 		if (GUI.Button(new Rect(100 + pubvar.deltaW, 202, 300, 80), btnTexture) || 
-			e.type == EventType.KeyDown && (int)e.keyCode == 291 )
+			e.type == EventType.KeyDown && e.keyCode == KeyCode.F10 )
 		{
 			StartCoroutine(PlaySingleSound(0));
 		} 
@@ -179,28 +179,28 @@ public class t4SceneCode : MonoBehaviour {
 		guiStyle.fontSize = 36;
 		GUI.Label(new Rect(35 + pubvar.deltaW, 300, 65, 40), "1.", guiStyle);
 		if (GUI.Button(new Rect(65 + pubvar.deltaW, 300, pubvar.baseW - 170, 40), pubvar.xoopt1, testGUIskin.customStyles[1]) ||
-			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha1 ||  (int)e.keyCode == 257))   
+			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha1 ||  e.keyCode == KeyCode.Keypad1))   
 		{
 			if (!pubvar.xEnd)
 				modifyoxs(testnum, 1, pubvar.xoopt1);
 		}
 		GUI.Label(new Rect(35 + pubvar.deltaW, 345, 65, 40), "2.", guiStyle);
 		if (GUI.Button(new Rect(65 + pubvar.deltaW, 345, pubvar.baseW - 170, 40), pubvar.xoopt2, testGUIskin.customStyles[1]) ||
-			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha2 ||  (int)e.keyCode == 258))   
+			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha2 ||  e.keyCode == KeyCode.Keypad2))   
 		{
 			if (!pubvar.xEnd)
 				modifyoxs(testnum, 2, pubvar.xoopt2);
 		}
 		GUI.Label(new Rect(35 + pubvar.deltaW, 390, 65, 40), "3.", guiStyle);
 		if (GUI.Button(new Rect(65 + pubvar.deltaW, 390, pubvar.baseW - 170, 40), pubvar.xoopt3, testGUIskin.customStyles[1]) ||
-			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha3 ||  (int)e.keyCode == 259))   
+			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha3 ||  e.keyCode == KeyCode.Keypad3))   
 		{
 			if (!pubvar.xEnd)
 				modifyoxs(testnum, 3, pubvar.xoopt3);
 		}
 		GUI.Label(new Rect(35 + pubvar.deltaW, 435, 65, 40), "4.", guiStyle);
 		if (GUI.Button(new Rect(65 + pubvar.deltaW, 435, pubvar.baseW - 170, 40), pubvar.xoopt4, testGUIskin.customStyles[1]) ||
-			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha4 ||  (int)e.keyCode == 260))   
+			e.type == EventType.KeyDown && (e.keyCode == KeyCode.Alpha4 ||  e.keyCode == KeyCode.Keypad4))   
 		{
 			if (!pubvar.xEnd)
 				modifyoxs(testnum, 4, pubvar.xoopt4);

@@ -109,9 +109,9 @@ public class t5SceneCode : MonoBehaviour
 		{
 			StartCoroutine(PlaySingleSound(1));
 		}
-		// A click, or a KeyDown event for Alpha1 or raw key code 257, answers option 1; the other
+		// A click, or a KeyDown event for Alpha1 or Keypad1, answers option 1; the other
 		// three options follow the same pattern.
-		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,300,buttonW,50),"1",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha1||(int)e.keyCode==257)) 
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,300,buttonW,50),"1",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha1||e.keyCode==KeyCode.Keypad1)) 
 		{
 			if (pubvar.xEnd==false){modifyoxs(testnum,1,pubvar.xoopt1);}
 		}
@@ -121,7 +121,7 @@ public class t5SceneCode : MonoBehaviour
 		{
 			StartCoroutine(PlaySingleSound(2));	
 		}
-		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,360,buttonW,50),"2",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha2||(int)e.keyCode==258)) 
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,360,buttonW,50),"2",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha2||e.keyCode==KeyCode.Keypad2)) 
 		{
 			if (pubvar.xEnd==false){modifyoxs(testnum,2,pubvar.xoopt2);}
 		}
@@ -130,7 +130,7 @@ public class t5SceneCode : MonoBehaviour
 		{
 			StartCoroutine(PlaySingleSound(3));	
 		}
-		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,420,buttonW,50),"3",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha3||(int)e.keyCode==259)) 
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,420,buttonW,50),"3",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha3||e.keyCode==KeyCode.Keypad3)) 
 		{
 			if (pubvar.xEnd==false){modifyoxs(testnum,3,pubvar.xoopt3);}
 		}
@@ -139,7 +139,7 @@ public class t5SceneCode : MonoBehaviour
 		{
 			StartCoroutine(PlaySingleSound(4));	
 		}
-		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,480,buttonW,50),"4",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha4||(int)e.keyCode==260)) 
+		if (GUI.Button(new Rect(pubvar.deltaW+85+buttonW,480,buttonW,50),"4",guiStyle2) || e.type==EventType.KeyDown &&(e.keyCode==KeyCode.Alpha4||e.keyCode==KeyCode.Keypad4)) 
 		{
 			if (pubvar.xEnd==false){modifyoxs(testnum,4,pubvar.xoopt4);}
 		}
