@@ -265,8 +265,7 @@ public class anaT2Code : MonoBehaviour {
 	IEnumerator PlaySingleSound(string ysoundFile) {
 		// Each call adds its own AudioSource, so presses overlap. Each source is destroyed after
 		// its clip's length.
-		AudioSource yaudio = GetComponent<AudioSource>();
-		yaudio = (AudioSource) gameObject.AddComponent( "AudioSource" );
+		AudioSource yaudio = (AudioSource) gameObject.AddComponent( "AudioSource" );
 		yaudio.clip = (AudioClip) Resources.Load("voices/" + ysoundFile);
 		yaudio.Play();
 		yield return new WaitForSeconds(yaudio.clip.length);

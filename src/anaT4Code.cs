@@ -188,10 +188,9 @@ public class anaT4Code : MonoBehaviour {
 
 	IEnumerator PlaySingleSound(string ysoundFile)
     {
-         AudioSource yaudio = GetComponent<AudioSource>();
          // Each call adds its own AudioSource, so sounds can overlap. Each source is removed once
          // its clip has played.
-         yaudio = (AudioSource)gameObject.AddComponent("AudioSource");
+         AudioSource yaudio = (AudioSource)gameObject.AddComponent("AudioSource");
          // The clip must exist under Resources/voices. Otherwise clip is null and reading its
          // length below throws.
          yaudio.clip = (AudioClip)Resources.Load("voices/"+ysoundFile);

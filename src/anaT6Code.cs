@@ -168,9 +168,8 @@ public class anaT6Code : MonoBehaviour {
 
 	IEnumerator PlaySingleSound(string ysoundFile)
     {
-         AudioSource yaudio = GetComponent<AudioSource>();
          // A new AudioSource per call lets sounds overlap. It is removed after the clip's length.
-         yaudio = (AudioSource)gameObject.AddComponent("AudioSource");
+         AudioSource yaudio = (AudioSource)gameObject.AddComponent("AudioSource");
          // The clip must exist under Resources/voices, or clip.length below throws.
          yaudio.clip = (AudioClip)Resources.Load("voices/"+ysoundFile);
          yaudio.Play();

@@ -269,8 +269,7 @@ public class t3SceneCode : MonoBehaviour {
 	}
 	
 	IEnumerator PlaySingleSound(int whx){
-		AudioSource yaudio = GetComponent<AudioSource>();
-		yaudio = gameObject.AddComponent<AudioSource>();
+		AudioSource yaudio = gameObject.AddComponent<AudioSource>();
 		// whx indexes myoptions, so 0 plays the target word's clip from Resources/voices.
 		string soundFile = pubvar.mydic.fn[pubvar.myoptions[whx]];
 		

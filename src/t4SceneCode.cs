@@ -322,8 +322,7 @@ public class t4SceneCode : MonoBehaviour {
 	}
 	
 	IEnumerator PlaySingleSound(int whx){
-		AudioSource yaudio = GetComponent<AudioSource>();
-		yaudio = gameObject.AddComponent<AudioSource>();
+		AudioSource yaudio = gameObject.AddComponent<AudioSource>();
 		string soundFile = pubvar.mydic.fn[pubvar.myoptions[whx]];
 		
 		yaudio.clip = (AudioClip) Resources.Load("voices/" + soundFile);

@@ -222,8 +222,7 @@ public class t6SceneCode : MonoBehaviour
 	/// </summary>
 	IEnumerator Play4Sound()
 	{
-		AudioSource yaudio=GetComponent<AudioSource>();
-		yaudio=(AudioSource)gameObject.AddComponent <AudioSource>();
+		AudioSource yaudio=gameObject.AddComponent <AudioSource>();
 		int i=1;
 		while(i<=4) 
 		{
@@ -262,8 +261,7 @@ public class t6SceneCode : MonoBehaviour
 	/// </summary>
 	IEnumerator PlaySingleSound(int whx)
 	{
-		AudioSource yaudio=GetComponent<AudioSource>();
-		yaudio=(AudioSource)gameObject.AddComponent <AudioSource>();
+		AudioSource yaudio=gameObject.AddComponent <AudioSource>();
 		string soundFile=pubvar.mydic.fn[pubvar.myoptions[whx]];
 		yaudio.clip=(AudioClip)Resources.Load("voices/"+soundFile);
 		yaudio.Play();

@@ -29,11 +29,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public T GetComponent<T>() where T : Component
-		{
-			return gameObject.GetComponent<T>();
-		}
-
 		public T[] GetComponents<T>() where T : Component
 		{
 			return gameObject.components.OfType<T>().ToArray();
@@ -118,14 +113,6 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			return c;
-		}
-
-		public T GetComponent<T>() where T : Component
-		{
-			foreach (Component c in components)
-				if (c is T)
-					return (T)c;
-			return null;
 		}
 	}
 
