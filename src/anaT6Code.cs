@@ -65,7 +65,6 @@ public class anaT6Code : MonoBehaviour {
         GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
 
         GUI.skin = testGUIskin;
-		GUI.skin=testGUIskin;
 		GUI.DrawTexture(new Rect(pubvar.deltaW,0,pubvar.baseW,pubvar.baseH), p2Texture);
 		GUI.DrawTexture(new Rect(pubvar.deltaW+910,70,60,60), specIcon);
 		guiStyle.alignment = TextAnchor.MiddleCenter;
