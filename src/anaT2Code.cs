@@ -117,7 +117,7 @@ public class anaT2Code : MonoBehaviour {
 		guiStyle.fontSize = 36;
 		guiStyle.alignment = TextAnchor.MiddleLeft;
 
-		GUI.Label( new Rect(pubvar.deltaW + 330,105,550,40), pubvar.testTitles[2],guiStyle);
+		GUI.Label( new Rect(pubvar.deltaW + 330,105,550,40), pubvar.testTitles[testnum],guiStyle);
 
 		// show if you have finished last test or not
 		

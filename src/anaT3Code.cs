@@ -118,7 +118,7 @@ public class anaT3Code : MonoBehaviour {
 		guiStyle.fontSize = 36;
 		guiStyle.alignment = TextAnchor.MiddleLeft;
 
-		GUI.Label( new Rect(pubvar.deltaW + 330,105,550,40), pubvar.testTitles[3],guiStyle);
+		GUI.Label( new Rect(pubvar.deltaW + 330,105,550,40), pubvar.testTitles[testnum],guiStyle);
 
 		// Side buttons line up with the prompt (y 200) and option rows 300, 345, 390 and 435.
 		// Index 0 is the prompt, and 1–4 are the options.

@@ -79,7 +79,7 @@ public class anaT4Code : MonoBehaviour {
 		GUI.DrawTexture(new Rect(pubvar.deltaW+280,105,40,40), t3Icon);		
 		guiStyle.fontSize = 36;
 		guiStyle.alignment = TextAnchor.MiddleLeft;
-		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[4], guiStyle);
+		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[testnum], guiStyle);
 
 		// The five buttons line up with the target row (200) and the four option rows (300 to
 		// 435). The argument 0 to 4 names the row.

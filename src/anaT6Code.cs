@@ -74,7 +74,7 @@ public class anaT6Code : MonoBehaviour {
 		GUI.DrawTexture(new Rect(pubvar.deltaW+280,105,40,40), t3Icon);		
 		guiStyle.fontSize = 36;
 		guiStyle.alignment = TextAnchor.MiddleLeft;
-		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[6], guiStyle);
+		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[testnum], guiStyle);
 
 		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(0);} 
 

@@ -140,7 +140,7 @@ public class t4SceneCode : MonoBehaviour {
 		GUI.DrawTexture(new Rect(300 + pubvar.deltaW, 105, 40, 40), t3Icon);
 		guiStyle.fontSize = 36; //change the font size
 		guiStyle.alignment = TextAnchor.MiddleLeft;
-		GUI.Label(new Rect(350 + pubvar.deltaW, 105, 550, 40), pubvar.testTitles[4], guiStyle);
+		GUI.Label(new Rect(350 + pubvar.deltaW, 105, 550, 40), pubvar.testTitles[testnum], guiStyle);
 		
 		guiStyle.alignment = TextAnchor.MiddleCenter;
 		guiStyle.fontSize = 32;
