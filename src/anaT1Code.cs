@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class anaT1Code : MonoBehaviour {
 
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 
 	public GUISkin testGUIskin;
 
@@ -45,7 +45,7 @@ public class anaT1Code : MonoBehaviour {
 	void Start () {
 
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 
 		pubvar.xitem = 1;
 		pubvar.xEnd = false;
@@ -176,7 +176,7 @@ public class anaT1Code : MonoBehaviour {
 		{
 			// moveNxtPre runs before the bound check, so the check sees xitem as moveNxtPre leaves
 			// it.
-			xxx.moveNxtPre(-1,toggleErrOnly,xitembase);			
+			myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase);			
 		    if (pubvar.xitem > 1) 
 			{
 				pubvar.xitem -= 1;
@@ -190,7 +190,7 @@ public class anaT1Code : MonoBehaviour {
 		if ( pubvar.mypick.youranswer[w1+1] != null || pubvar.xitem == pubvar.numWdLearn) {
 			if(GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50),xy1,guiStyle2))   // not show this test has not finished
 			{
-				xxx.moveNxtPre(1,toggleErrOnly,xitembase);	
+				myPubvar.moveNxtPre(1,toggleErrOnly,xitembase);	
 			    if (pubvar.xitem < pubvar.numWdLearn) {
 					pubvar.xitem += 1;
 					X1test();

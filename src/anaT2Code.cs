@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class anaT2Code : MonoBehaviour {
 
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 
 	
 	public GUISkin testGUIskin;
@@ -48,7 +48,7 @@ public class anaT2Code : MonoBehaviour {
 	void Start () {
 
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 
 		pubvar.xitem = 1;
 		pubvar.xEnd = false;
@@ -158,19 +158,19 @@ public class anaT2Code : MonoBehaviour {
 		// The five side buttons line up with the prompt (y 200, inside the label at 160..260) and
 		// with option rows 300, 345, 390 and 435. Index 0 is the prompt, and 1–4 are the options.
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 200, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-				xxx.ResetAllmyWin(0);
+				myPubvar.ResetAllmyWin(0);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 300, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-				xxx.ResetAllmyWin(1);
+				myPubvar.ResetAllmyWin(1);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 345, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(2);
+			myPubvar.ResetAllmyWin(2);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 390, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(3);
+			myPubvar.ResetAllmyWin(3);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 435, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(4);
+			myPubvar.ResetAllmyWin(4);
 		}
 
 
@@ -203,7 +203,7 @@ public class anaT2Code : MonoBehaviour {
 		pubvar.rightAndwrong(40,485,testnum,w1,guiStyle);
 
 		// IMGUI draws in call order, so this appears over the options.
-		xxx.myDrawWin();
+		myPubvar.myDrawWin();
 
 		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
@@ -213,7 +213,7 @@ public class anaT2Code : MonoBehaviour {
 		{
 			// moveNxtPre runs before the bound check, so the check sees xitem as moveNxtPre leaves
 			// it.
-			xxx.moveNxtPre(-1,toggleErrOnly,xitembase);			
+			myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase);			
 		    if (pubvar.xitem > 1) {
 				pubvar.xitem -= 1;
 				X2test();
@@ -226,7 +226,7 @@ public class anaT2Code : MonoBehaviour {
 		if ( pubvar.mypick.youranswer[w1+1] != null || pubvar.xitem == pubvar.numWdLearn) {
 			if(GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50),xy1,guiStyle2))   // not show this test has not finished
 			{
-				xxx.moveNxtPre(1,toggleErrOnly,xitembase);	
+				myPubvar.moveNxtPre(1,toggleErrOnly,xitembase);	
 			    if (pubvar.xitem < pubvar.numWdLearn) {
 					pubvar.xitem += 1;
 					X2test();

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class anaT3Code : MonoBehaviour {
 
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 
 
 	public GUISkin testGUIskin;
@@ -48,7 +48,7 @@ public class anaT3Code : MonoBehaviour {
 	void Start () {
 
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 
 		pubvar.xitem = 1;
 		pubvar.xEnd = false;
@@ -123,19 +123,19 @@ public class anaT3Code : MonoBehaviour {
 		// Side buttons line up with the prompt (y 200) and option rows 300, 345, 390 and 435.
 		// Index 0 is the prompt, and 1–4 are the options.
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 200, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(0);
+			myPubvar.ResetAllmyWin(0);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 300, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(1);
+			myPubvar.ResetAllmyWin(1);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 345, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(2);
+			myPubvar.ResetAllmyWin(2);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 390, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(3);
+			myPubvar.ResetAllmyWin(3);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 435, 60, 40), btn2Texture, testGUIskin.customStyles[1])) {
-			xxx.ResetAllmyWin(4);
+			myPubvar.ResetAllmyWin(4);
 		}
 
 
@@ -199,7 +199,7 @@ public class anaT3Code : MonoBehaviour {
 		pubvar.rightAndwrong(40,490,testnum,w1,guiStyle);
 
 		// Drawn last among these, so it appears over the option rows.
-		xxx.myDrawWin();
+		myPubvar.myDrawWin();
 
 		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
@@ -209,7 +209,7 @@ public class anaT3Code : MonoBehaviour {
 		{
 			// moveNxtPre runs before the bound check, so the check sees xitem as moveNxtPre leaves
 			// it.
-			xxx.moveNxtPre(-1,toggleErrOnly,xitembase);			
+			myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase);			
 		    if (pubvar.xitem > 1) {
 				pubvar.xitem -= 1;
 				X3test();
@@ -222,7 +222,7 @@ public class anaT3Code : MonoBehaviour {
 		if ( pubvar.mypick.youranswer[w1+1] != null || pubvar.xitem == pubvar.numWdLearn) {
 			if(GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50),xy1,guiStyle2))   // not show this test has not finished
 			{
-				xxx.moveNxtPre(1,toggleErrOnly,xitembase);	
+				myPubvar.moveNxtPre(1,toggleErrOnly,xitembase);	
 			    if (pubvar.xitem < pubvar.numWdLearn) {
 					pubvar.xitem += 1;
 					X3test();

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 public class anaT4Code : MonoBehaviour {
 	public GUISkin testGUIskin;
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 	int testnum=4;
 	/// <summary>
 	/// Offset of this screen's items in the shared mypick arrays. With mypicknum 3 the base is 6,
@@ -29,7 +29,7 @@ public class anaT4Code : MonoBehaviour {
 	
 	void  Start (){
         pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		pubvar.xitem = 1;		//now xitem=1 저장되면 바뀜
 		pubvar.xEnd=false;		//not end yet
 		int zz = 1;
@@ -83,11 +83,11 @@ public class anaT4Code : MonoBehaviour {
 
 		// The five buttons line up with the target row (200) and the four option rows (300 to
 		// 435). The argument 0 to 4 names the row.
-		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(0);} 
-		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,300,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(1);} 
-		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,345,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(2);} 
-		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,390,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(3);} 
-		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,435,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(4);} 
+		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40), btn2Texture, testGUIskin.customStyles[1])){myPubvar.ResetAllmyWin(0);} 
+		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,300,60,40), btn2Texture, testGUIskin.customStyles[1])){myPubvar.ResetAllmyWin(1);} 
+		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,345,60,40), btn2Texture, testGUIskin.customStyles[1])){myPubvar.ResetAllmyWin(2);} 
+		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,390,60,40), btn2Texture, testGUIskin.customStyles[1])){myPubvar.ResetAllmyWin(3);} 
+		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,435,60,40), btn2Texture, testGUIskin.customStyles[1])){myPubvar.ResetAllmyWin(4);} 
 		
         pubvar.TheXitem(40,560,guiStyle);
 		// GUIStyle is a reference type, so this edits the skin's own toggle style, and the font
@@ -136,7 +136,7 @@ public class anaT4Code : MonoBehaviour {
 
 		pubvar.rightAndwrong(40,490,testnum,xxitem,guiStyle);
 
-		xxx.myDrawWin();
+		myPubvar.myDrawWin();
 
 		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
@@ -146,7 +146,7 @@ public class anaT4Code : MonoBehaviour {
 		if (pubvar.xitem > 1){
 			if (GUI.Button(new Rect(pubvar.deltaW+45,625,200,50), xy1, guiStyle2)) 
 			{		//앞번호
-					xxx.moveNxtPre(-1,toggleErrOnly,xitembase);
+					myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase);
 				if(pubvar.xitem>1){pubvar.xitem--;X4test();}
 			}
 		}
@@ -159,7 +159,7 @@ public class anaT4Code : MonoBehaviour {
 		{	//이미 학습한 경우에만
 			if (GUI.Button(new Rect(pubvar.deltaW+290,625,200,50),xy1, guiStyle2)) 
 			{		//뒷번호
-					xxx.moveNxtPre(1,toggleErrOnly,xitembase);
+					myPubvar.moveNxtPre(1,toggleErrOnly,xitembase);
 				if(pubvar.xitem<pubvar.numWdLearn){pubvar.xitem ++;X4test();}
  			}
  		}

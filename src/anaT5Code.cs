@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 public class anaT5Code : MonoBehaviour {
 	public GUISkin testGUIskin;
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 	int testnum=5;
 	/// <summary>
 	/// Offset of this screen's items in the shared mypick arrays. With mypicknum 2 the base is 4,
@@ -26,7 +26,7 @@ public class anaT5Code : MonoBehaviour {
 	
 	void  Start (){
         pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();
+        myPubvar.AdjScale();
 		pubvar.xitem = 1;		//now xitem=1 저장되면 바뀜
 		pubvar.xEnd=false;		//not end yet
 
@@ -76,7 +76,7 @@ public class anaT5Code : MonoBehaviour {
 		guiStyle.alignment = TextAnchor.MiddleLeft;
 		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[testnum], guiStyle);
 
-		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40), btn2Texture, testGUIskin.customStyles[1])){xxx.ResetAllmyWin(0);} 
+		if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40), btn2Texture, testGUIskin.customStyles[1])){myPubvar.ResetAllmyWin(0);} 
 
         pubvar.TheXitem(40,560,guiStyle);
 		toggleErrOnly = GUI.Toggle(new Rect(pubvar.deltaW+pubvar.baseW/2+30,530,40,40),toggleErrOnly, pubvar.StrTable[46], testGUIskin.customStyles[0]);
@@ -119,7 +119,7 @@ public class anaT5Code : MonoBehaviour {
 
 		pubvar.rightAndwrong(40,490,testnum,xxitem,guiStyle);
 
-		xxx.myDrawWin();
+		myPubvar.myDrawWin();
 
 		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
@@ -129,7 +129,7 @@ public class anaT5Code : MonoBehaviour {
 		if (pubvar.xitem > 1){
 			if (GUI.Button(new Rect(pubvar.deltaW+45,625,200,50), xy1, guiStyle2)) 
 			{		//앞번호
-					xxx.moveNxtPre(-1,toggleErrOnly,xitembase);
+					myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase);
 				if(pubvar.xitem>1){pubvar.xitem--;X5test();}
 			}
 		}
@@ -142,7 +142,7 @@ public class anaT5Code : MonoBehaviour {
 		{	//이미 학습한 경우에만
 			if (GUI.Button(new Rect(pubvar.deltaW+290,625,200,50),xy1, guiStyle2)) 
 			{		//뒷번호
-					xxx.moveNxtPre(1,toggleErrOnly,xitembase);
+					myPubvar.moveNxtPre(1,toggleErrOnly,xitembase);
 				if(pubvar.xitem<pubvar.numWdLearn){pubvar.xitem ++;X5test();}
  			}
  		}

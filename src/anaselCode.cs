@@ -7,7 +7,7 @@ using System.Collections;
 
 public class anaselCode : MonoBehaviour {
 
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 
 	public GUISkin testGUIskin;
 	public Texture2D p2Texture;
@@ -17,7 +17,7 @@ public class anaselCode : MonoBehaviour {
 
 	void Start () {
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 	}
 
 	void OnGUI() {

@@ -15,7 +15,7 @@ public class t3SceneCode : MonoBehaviour {
 	public string stringOfKeyin;
 	public Texture2D btnTexture;
 	
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 	
 	HHFtimer myTimer = new HHFtimer();
 	
@@ -37,7 +37,7 @@ public class t3SceneCode : MonoBehaviour {
 	{
 		// Get screen width
 		pubvar.myScreenW = Screen.width; 
-		xxx.AdjScale();   // adjust UI
+		myPubvar.AdjScale();   // adjust UI
 		// check XMode
 		if (pubvar.xmode == 2) {
 			pubvar.PreventRemoteControl(); 
@@ -53,7 +53,7 @@ public class t3SceneCode : MonoBehaviour {
 		pubvar.xEnd            = false;
 		
 		// The first item is built only when GenItems yields one.
-		if (xxx.GenItems(false, testnum))
+		if (myPubvar.GenItems(false, testnum))
 			X3test();
 
 		pubvar.timeRemaining = pubvar.timeLimit[testnum]; 
@@ -73,7 +73,7 @@ public class t3SceneCode : MonoBehaviour {
 		if ( !pubvar.xEnd && myTimer.TestXOver()) 
 		{
 			pubvar.xEnd = true; 
-			xxx.EndofTestX(testnum);
+			myPubvar.EndofTestX(testnum);
 		} 
 	}
 	
@@ -123,19 +123,19 @@ public class t3SceneCode : MonoBehaviour {
 		guiStyle.normal.textColor = pubvar.mycolor6;
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 300, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(1);
+			myPubvar.ResetAllmyWin(1);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 345, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(2);
+			myPubvar.ResetAllmyWin(2);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 390, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(3);
+			myPubvar.ResetAllmyWin(3);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 435, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(4);
+			myPubvar.ResetAllmyWin(4);
 		}
 
 
@@ -173,7 +173,7 @@ public class t3SceneCode : MonoBehaviour {
 		
 		guiStyle.fontSize = 32;
 		GUI.Label(new Rect(730 + pubvar.deltaW, 160, 250, 32), pubvar.StrTable[1] + myTimer.timeStr(pubvar.timeRemaining), guiStyle);
-		xxx.showRightWrong(600, 500, testnum, guiStyle);
+		myPubvar.showRightWrong(600, 500, testnum, guiStyle);
                 
         /*----  Next Button  ----*/
 		guiStyle2 = GUI.skin.button; //button
@@ -181,24 +181,24 @@ public class t3SceneCode : MonoBehaviour {
 		// every button using that skin.
 		guiStyle2.fontSize = 32; //change the font size
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
-		xy2 = xxx.CngBtnTxt(testnum);	
+		xy2 = myPubvar.CngBtnTxt(testnum);	
 		if (GUI.Button(new Rect(208 + pubvar.deltaW, 625, 200, 50), xy2, guiStyle2)) {
 			// Before the test ends, Next first raises the yes/no dialog. After the end, no dialog
 			// is shown.
 			if (!pubvar.xEnd && !pubvar.MyYNdiag) {
 				pubvar.MyYNdiag = true;
 			}
-			xxx.JmpNxtTstScn(testnum, guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum, guiStyle2);
 		}   
 		
 		if (!pubvar.xEnd && pubvar.MyYNdiag) {
 			pubvar.myMsg = pubvar.StrTable[155];
-			xxx.myDrawYNWin();
+			myPubvar.myDrawYNWin();
 		} 
 		
 		// Confirming in the dialog also moves on.
 		if (pubvar.MyYesBtn) {
-			xxx.JmpNxtTstScn(testnum, guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum, guiStyle2);
 		}       
 		
 		pubvar.LowTitle2(guiStyle);
@@ -232,7 +232,7 @@ public class t3SceneCode : MonoBehaviour {
 		pubvar.mypick.myopt4num[a]  = pubvar.myoptions[4];			// options
 		pubvar.mypick.myopt4[a] = pubvar.xoopt4;			// option 4
 		
-		xxx.myCloseWin();
+		myPubvar.myCloseWin();
 
 		StartCoroutine(PlaySingleSound(0));			// autoplay voice file
 	
@@ -260,11 +260,11 @@ public class t3SceneCode : MonoBehaviour {
 		pubvar.mypick.youranswer[a] = x1.ToString();		// pubvar.options[0] is always the right word, 
 		
 		// Builds the next item, or ends the test when GenItems has none left.
-		if (xxx.GenItems(false, testnum)){	
+		if (myPubvar.GenItems(false, testnum)){	
 			X3test();
 		}else{
 			pubvar.xEnd = true; 
-			xxx.EndofTestX(tt);
+			myPubvar.EndofTestX(tt);
 		}
 	}
 	

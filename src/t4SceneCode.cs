@@ -15,7 +15,7 @@ public class t4SceneCode : MonoBehaviour {
 	public string stringOfKeyin;
 	public Texture2D btnTexture;
 	
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 	
 	HHFtimer myTimer = new HHFtimer();
 	
@@ -83,7 +83,7 @@ public class t4SceneCode : MonoBehaviour {
 	{
 		// Get screen width
 		pubvar.myScreenW = Screen.width; 
-		xxx.AdjScale();   // adjust UI
+		myPubvar.AdjScale();   // adjust UI
 		// check XMode
 		if (pubvar.xmode == 2) {
 			pubvar.PreventRemoteControl(); 
@@ -96,7 +96,7 @@ public class t4SceneCode : MonoBehaviour {
 		pubvar.oxs[2, testnum] = 0;
 		pubvar.xEnd            = false;
 		
-		if (xxx.GenItems(false, testnum))
+		if (myPubvar.GenItems(false, testnum))
 			X4test();
 
 		pubvar.timeRemaining = pubvar.timeLimit[testnum]; 
@@ -114,7 +114,7 @@ public class t4SceneCode : MonoBehaviour {
 		if ( !pubvar.xEnd && myTimer.TestXOver()) 
 		{
 			pubvar.xEnd = true; 
-			xxx.EndofTestX(testnum);
+			myPubvar.EndofTestX(testnum);
 		} 
 	}
 	
@@ -161,19 +161,19 @@ public class t4SceneCode : MonoBehaviour {
 		guiStyle.normal.textColor = pubvar.mycolor6;
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 300, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(1);
+			myPubvar.ResetAllmyWin(1);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 345, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(2);
+			myPubvar.ResetAllmyWin(2);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 390, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(3);
+			myPubvar.ResetAllmyWin(3);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW -100, 435, 60, 40), btn2Texture, testGUIskin.customStyles[1])) 
 		{
-			xxx.ResetAllmyWin(4);
+			myPubvar.ResetAllmyWin(4);
 		}
 
 		guiStyle.fontSize = 36;
@@ -208,27 +208,27 @@ public class t4SceneCode : MonoBehaviour {
 		
 		guiStyle.fontSize = 32;
 		GUI.Label(new Rect(730 + pubvar.deltaW, 160, 250, 32), pubvar.StrTable[1] + myTimer.timeStr(pubvar.timeRemaining), guiStyle);
-		xxx.showRightWrong(600, 500, testnum, guiStyle);
+		myPubvar.showRightWrong(600, 500, testnum, guiStyle);
                 
         /*----  Next Button  ----*/
 		guiStyle2 = GUI.skin.button; //button
 		guiStyle2.fontSize = 32; //change the font size
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
-		xy2 = xxx.CngBtnTxt(testnum);	
+		xy2 = myPubvar.CngBtnTxt(testnum);	
 		if (GUI.Button(new Rect(208 + pubvar.deltaW, 625, 200, 50), xy2, guiStyle2)) {
 			if (!pubvar.xEnd && !pubvar.MyYNdiag) {
 				pubvar.MyYNdiag = true;
 			}
-			xxx.JmpNxtTstScn(testnum, guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum, guiStyle2);
 		}   
 		
 		if (!pubvar.xEnd && pubvar.MyYNdiag) {
 			pubvar.myMsg = pubvar.StrTable[155];
-			xxx.myDrawYNWin();
+			myPubvar.myDrawYNWin();
 		} 
 		
 		if (pubvar.MyYesBtn) {
-			xxx.JmpNxtTstScn(testnum, guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum, guiStyle2);
 		}       
 		
 		pubvar.LowTitle2(guiStyle);
@@ -289,7 +289,7 @@ public class t4SceneCode : MonoBehaviour {
 		pubvar.mypick.myopt4num[b]  = pubvar.myoptions[4];			// options
 		pubvar.mypick.myopt4[b] = pubvar.xoopt4;			// option 4
 		
-		xxx.myCloseWin();
+		myPubvar.myCloseWin();
 
 		StartCoroutine(PlaySingleSound(0));			// autoplay voice file
 	
@@ -313,11 +313,11 @@ public class t4SceneCode : MonoBehaviour {
 		
 		pubvar.mypick.youranswer[a] = x1.ToString();		// pubvar.options[0] is always the right word, 
 		
-		if (xxx.GenItems(false, testnum)){	
+		if (myPubvar.GenItems(false, testnum)){	
 			X4test();
 		}else{
 			pubvar.xEnd = true; 
-			xxx.EndofTestX(tt);
+			myPubvar.EndofTestX(tt);
 		}
 	}
 	

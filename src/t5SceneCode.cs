@@ -1,7 +1,7 @@
 /*
  * Runs a timed four-option test: each item shows pubvar.xtarget from mydic.chnword and plays the
  * options' clips, named by mydic.fn, one after another while highlighting the matching button.
- * Start clears this test's tallies and asks xxx.GenItems for the first item. X5test records that
+ * Start clears this test's tallies and asks myPubvar.GenItems for the first item. X5test records that
  * item into pubvar.mypick and starts playback, and modifyoxs scores an answer, then loads the next
  * item or ends the test. Update ends the test on timeout, and pubvar.xEnd, once true, blocks
  * further answers and a second end.
@@ -17,7 +17,7 @@ public class t5SceneCode : MonoBehaviour
 	public GUISkin testGUIskin;
 	GUIStyle guiStyle = new GUIStyle();
 	GUIStyle guiStyle2 = new GUIStyle();
-	private pubvar xxx= new pubvar();
+	private pubvar myPubvar= new pubvar();
 	public string stringOfKeyin;
 	/// <summary>
 	/// Offset of this test's rows in the pubvar.mypick arrays, read once when the component is
@@ -34,7 +34,7 @@ public class t5SceneCode : MonoBehaviour
 	void Start () 
 	{
 		pubvar.myScreenW=Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		if (pubvar.xmode==2) {pubvar.PreventRemoteControl();}
 		pubvar.xitem=0;
 		// Rows 0 and 1 count right and wrong answers for this test; here only modifyoxs increments
@@ -46,7 +46,7 @@ public class t5SceneCode : MonoBehaviour
 		pubvar.xEnd=false;
 		xtmp=testGUIskin.customStyles[2].normal.background; //save button skin to assign back after press
 		ytmp=pubvar.aa6; //pressed button
-		if (xxx.GenItems(false,testnum)==true) {X5test();} //generate first problem and start test
+		if (myPubvar.GenItems(false,testnum)==true) {X5test();} //generate first problem and start test
 		pubvar.timeRemaining=pubvar.timeLimit[testnum];
 		pubvar.MyMsgBox=true;
 	}
@@ -66,7 +66,7 @@ public class t5SceneCode : MonoBehaviour
 		if (!pubvar.xEnd && myTimer.TestXOver())
 		{
 			pubvar.xEnd=true;
-			xxx.EndofTestX(testnum);
+			myPubvar.EndofTestX(testnum);
 		}
 	}
 	void Awake()
@@ -100,7 +100,7 @@ public class t5SceneCode : MonoBehaviour
 		
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40),btn2Texture,testGUIskin.customStyles[1]))
 		{
-			xxx.ResetAllmyWin(0);
+			myPubvar.ResetAllmyWin(0);
 		}
 		
 		int buttonW=100;
@@ -145,23 +145,23 @@ public class t5SceneCode : MonoBehaviour
 		}
 		guiStyle.fontSize=32;
 		GUI.Label(new Rect(pubvar.deltaW+730,160,250,32),pubvar.StrTable[1]+myTimer.timeStr(pubvar.timeRemaining),guiStyle); //計時
-		xxx.showRightWrong(600, 500, testnum, guiStyle);
+		myPubvar.showRightWrong(600, 500, testnum, guiStyle);
 		//**************** Lower buttons *********************
 		guiStyle2=GUI.skin.GetStyle("button");
 		guiStyle2.fontSize=32;
-		xy2=xxx.CngBtnTxt(testnum);
+		xy2=myPubvar.CngBtnTxt(testnum);
 		if(GUI.Button(new Rect(pubvar.deltaW+208,625,200,50), xy2, guiStyle2))
 		{
 			rePaintBtn();
 			if (pubvar.xEnd==false && pubvar.MyYNdiag==false){pubvar.MyYNdiag=true;}
-			xxx.JmpNxtTstScn(testnum,guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum,guiStyle2);
 		}
 		if (pubvar.xEnd==false && pubvar.MyYNdiag==true)
 		{
 			pubvar.myMsg=pubvar.StrTable[155]; //155=Exit test? (SPACEBAR=Y)
-			xxx.myDrawYNWin();
+			myPubvar.myDrawYNWin();
 		}
-		if(pubvar.MyYesBtn==true){xxx.JmpNxtTstScn(testnum,guiStyle2);}  //continue to next test if YES button is clicked
+		if(pubvar.MyYesBtn==true){myPubvar.JmpNxtTstScn(testnum,guiStyle2);}  //continue to next test if YES button is clicked
 		
 		pubvar.LowTitle2(guiStyle);
 	}
@@ -190,7 +190,7 @@ public class t5SceneCode : MonoBehaviour
 		pubvar.mypick.myopt4[mx]=pubvar.xoopt4;
 		
 		//need to close the YN win when generating new problem
-		xxx.myCloseWin();
+		myPubvar.myCloseWin();
 
 		StartCoroutine(Play4Sound());
 	}
@@ -213,7 +213,7 @@ public class t5SceneCode : MonoBehaviour
 		pubvar.mypick.youranswer[mx]=x1.ToString();
 		// mx was computed before GenItems runs, so the record above belongs to the item just
 		// answered.
-		if (xxx.GenItems(false,testnum)==true) {X5test();} else {pubvar.xEnd=true;xxx.EndofTestX(tt);}
+		if (myPubvar.GenItems(false,testnum)==true) {X5test();} else {pubvar.xEnd=true;myPubvar.EndofTestX(tt);}
 	}
 	/// <summary>
 	/// Plays the four option clips in order on a newly added AudioSource, highlighting each

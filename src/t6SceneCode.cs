@@ -1,7 +1,7 @@
 /*
  * Runs a timed four-option test in which each item shows pubvar.xtarget from mydic.engword and
  * plays the options' clips, named by mydic.fn, in turn while highlighting their buttons. Start
- * clears this test's tallies, resets the button backgrounds and asks xxx.GenItems for the first
+ * clears this test's tallies, resets the button backgrounds and asks myPubvar.GenItems for the first
  * item. X6test stores the item in pubvar.mypick and starts playback, and modifyoxs scores the
  * answer, then loads the next item or ends the test. Update ends it on timeout, and pubvar.xEnd
  * guards against later answers.
@@ -17,7 +17,7 @@ public class t6SceneCode : MonoBehaviour
 	public GUISkin testGUIskin;
 	GUIStyle guiStyle = new GUIStyle();
 	GUIStyle guiStyle2 = new GUIStyle();
-	private pubvar xxx= new pubvar();
+	private pubvar myPubvar= new pubvar();
 	public string stringOfKeyin;
 	/// <summary>
 	/// Base slot of this test in the pubvar.mypick arrays, read once when the component is created;
@@ -34,7 +34,7 @@ public class t6SceneCode : MonoBehaviour
 	void Start () 
 	{
 		pubvar.myScreenW=Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		if (pubvar.xmode==2) {pubvar.PreventRemoteControl();}
 		pubvar.xitem=0;
 		// Right and wrong counts for this test live in rows 0 and 1, which modifyoxs increments.
@@ -48,7 +48,7 @@ public class t6SceneCode : MonoBehaviour
 		// Styles are edited on the shared skin, so any highlight left on it is cleared before the
 		// first item's playback.
 		rePaintBtn();
-		if (xxx.GenItems(false,testnum)==true) {X6test();} //generate first problem and start test
+		if (myPubvar.GenItems(false,testnum)==true) {X6test();} //generate first problem and start test
 		pubvar.timeRemaining=pubvar.timeLimit[testnum];
 		pubvar.MyMsgBox=true;
 	}
@@ -67,7 +67,7 @@ public class t6SceneCode : MonoBehaviour
 		if (!pubvar.xEnd && myTimer.TestXOver())
 		{
 			pubvar.xEnd=true;
-			xxx.EndofTestX(testnum);
+			myPubvar.EndofTestX(testnum);
 		}
 	}
 	void Awake()
@@ -101,7 +101,7 @@ public class t6SceneCode : MonoBehaviour
 		
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40),btn2Texture,testGUIskin.customStyles[1]))
 		{
-			xxx.ResetAllmyWin(0);
+			myPubvar.ResetAllmyWin(0);
 		}
 		
 		int buttonW=100;
@@ -146,23 +146,23 @@ public class t6SceneCode : MonoBehaviour
 		}
 		guiStyle.fontSize=32;
 		GUI.Label(new Rect(pubvar.deltaW+730,160,250,32),pubvar.StrTable[1]+myTimer.timeStr(pubvar.timeRemaining),guiStyle); //計時
-		xxx.showRightWrong(600, 500, testnum, guiStyle);
+		myPubvar.showRightWrong(600, 500, testnum, guiStyle);
 		//**************** Lower buttons *********************
 		guiStyle2=GUI.skin.GetStyle("button");
 		guiStyle2.fontSize=32;
-		xy2=xxx.CngBtnTxt(testnum);
+		xy2=myPubvar.CngBtnTxt(testnum);
 		if(GUI.Button(new Rect(pubvar.deltaW+208,625,200,50), xy2, guiStyle2))
 		{
 			rePaintBtn();
 			if (pubvar.xEnd==false && pubvar.MyYNdiag==false){pubvar.MyYNdiag=true;}
-			xxx.JmpNxtTstScn(testnum,guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum,guiStyle2);
 		}
 		if (pubvar.xEnd==false && pubvar.MyYNdiag==true)
 		{
 			pubvar.myMsg=pubvar.StrTable[155]; //155=Exit test? (SPACEBAR=Y)
-			xxx.myDrawYNWin();
+			myPubvar.myDrawYNWin();
 		}
-		if(pubvar.MyYesBtn==true){xxx.JmpNxtTstScn(testnum,guiStyle2);}  //continue to next test if YES button is clicked
+		if(pubvar.MyYesBtn==true){myPubvar.JmpNxtTstScn(testnum,guiStyle2);}  //continue to next test if YES button is clicked
 		
 		pubvar.LowTitle2(guiStyle);
 	}
@@ -191,7 +191,7 @@ public class t6SceneCode : MonoBehaviour
 		pubvar.mypick.myopt4[mx]=pubvar.xoopt4;
 		
 		//need to close the YN win when generating new problem
-		xxx.myCloseWin();
+		myPubvar.myCloseWin();
 
 		StartCoroutine(Play4Sound());
 	}
@@ -214,7 +214,7 @@ public class t6SceneCode : MonoBehaviour
 		pubvar.mypick.youranswer[mx]=x1.ToString();
 		// The record above was written to mx before GenItems runs, so it stays with the answered
 		// item.
-		if (xxx.GenItems(false,testnum)==true) {X6test();} else {pubvar.xEnd=true;xxx.EndofTestX(tt);}
+		if (myPubvar.GenItems(false,testnum)==true) {X6test();} else {pubvar.xEnd=true;myPubvar.EndofTestX(tt);}
 	}
 	/// <summary>
 	/// Plays each option's clip in turn on a newly added AudioSource and highlights that option's
