@@ -114,13 +114,13 @@ public class pubvar {
 		mypick.rightwrong = new bool[n];
 
 		// StrTable.txt: index<TAB>text a line.
-		string[] st = Lines("StrTable");
+		string[][] st = System.Array.ConvertAll(Lines("StrTable"), s => s.Split('\t'));
 		int last = 0;
-		foreach (string s in st)
-			last = System.Math.Max(last, int.Parse(s.Split('\t')[0]));
+		foreach (string[] s in st)
+			last = System.Math.Max(last, int.Parse(s[0]));
 		StrTable = new string[last + 1];
-		foreach (string s in st)
-			StrTable[int.Parse(s.Split('\t')[0])] = s.Split('\t')[1];
+		foreach (string[] s in st)
+			StrTable[int.Parse(s[0])] = s[1];
 
 		aa6.name = "aa6";
 	}
